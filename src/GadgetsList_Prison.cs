@@ -319,9 +319,10 @@ public class GadgetsList_Prison : MonoBehaviour
 							if(!AnimSwitch.isPlaying)
 							{
 								// Switches 39, 40 and 43 get no event move when restored.
-								// SwitchEventPos acts on Menu.SwitchNumber, not on i.
+								// SwitchEventPos acts on Menu.SwitchNumber, so it is set to i first.
 								if(Switches[i].HasEvent&&i!=39&&i!=40&&i!=43)
 								{			
+									Menu.SwitchNumber=i;
 									SwitchEventPos();
 								}
 							
@@ -697,14 +698,14 @@ public class GadgetsList_Prison : MonoBehaviour
 				
 			
 			
-			SetSwitchPrefs(ID,false);
 			Animation AnimSwitch=Switches[ID].Switch.GetComponent<Animation>();
 			AnimSwitch.AddClip(Switches[ID].SwitchOffAnim as AnimationClip,"close");
 			
-			// A tap that comes while the lever animation is still playing changes no state or
-			// animation, but the preference has already been written above.
+			// A tap that comes while the lever animation is still playing changes no state,
+			// animation or preference.
 			if(!AnimSwitch.isPlaying)
 			{
+				SetSwitchPrefs(ID,false);
 				if(Switches[ID].HasEvent)
 				{
 				
@@ -722,11 +723,11 @@ public class GadgetsList_Prison : MonoBehaviour
 			}
 			else
 			{
-				SetSwitchPrefs(ID,true);
 				Animation AnimSwitch=Switches[ID].Switch.GetComponent<Animation>();
 				AnimSwitch.AddClip(Switches[ID].SwitchOnAnim as AnimationClip,"open");
 				if(!AnimSwitch.isPlaying)
 				{
+					SetSwitchPrefs(ID,true);
 					if(Switches[ID].HasEvent)
 					{
 				

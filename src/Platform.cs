@@ -191,6 +191,7 @@ public class Platform : MonoBehaviour
 		else
 		{
 			instance = this;
+			init();
 			
 			gameObject.name = GetType().ToString();
 			DontDestroyOnLoad(this);

@@ -171,8 +171,7 @@ public class Pleyer_Menu : MonoBehaviour {
 			else if(e.Selection.tag == "Numbers")
 			{
 				Vector3 pos3 = e.Selection.transform.position;
-				// Unlike the other overlays, the keypad highlight is pushed 0.5 along +z.
-				pos3.z = (pos3.z + 0.5f);
+				pos3.z = (pos3.z - 0.5f);
 				GList.TitaniumActive.transform.position = pos3;
 				GList.TitaniumActive.SetActive(true);
 			}
@@ -873,9 +872,8 @@ public class Pleyer_Menu : MonoBehaviour {
 	void Start()
 	{
 		
-		// The value is read from key "BL", while level 5 in the code menu writes "BreackLeves";
-		// only "BL" decides the Level_A2 start state here.
-		int BreackLeves = PlayerPrefs.GetInt("BL");
+		// Set by choosing level 5 in the code menu; it decides the Level_A2 start state here.
+		int BreackLeves = PlayerPrefs.GetInt("BreackLeves");
 
 		switch (Application.loadedLevelName)
 		{

@@ -1,0 +1,6 @@
+public static class PrisonScene
+{
+	public static void Build()
+	{
+	}
+}

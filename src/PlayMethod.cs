@@ -1,0 +1,5 @@
+public enum PlayMethod {
+	Normal,
+	KnockOut,
+	TimeTrail
+}

@@ -1,0 +1,37 @@
+// Stand-in for the Unity engine (UnityEngine): audio sources, clips, the listener's volume and
+// particle systems. Not Unity's code; written for this project's scripts. Nothing is heard or
+// drawn: a source or particle system plays from Play until Stop.
+namespace UnityEngine
+{
+	public class AudioClip : Object
+	{
+	}
+
+	public class AudioSource : Behaviour
+	{
+		public AudioClip clip;
+		bool playing;
+
+		public bool isPlaying { get { return playing; } }
+
+		public void Play() { playing = true; }
+
+		public void Stop() { playing = false; }
+	}
+
+	public class AudioListener : Behaviour
+	{
+		public static float volume = 1;
+	}
+
+	public class ParticleSystem : Component
+	{
+		bool playing;
+
+		public bool isPlaying { get { return playing; } }
+
+		public void Play() { playing = true; }
+
+		public void Stop() { playing = false; }
+	}
+}
