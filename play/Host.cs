@@ -104,8 +104,9 @@ public static class Host
 	{
 		GameObject go = Named(objectName);
 		if (go == null) return;
-		MethodInfo m = go.GetComponents<MonoBehaviour>().Select(b => b.GetType()
-			.GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)).FirstOrDefault(x => x != null);
+		MethodInfo m = go.GetComponents<MonoBehaviour>().SelectMany(b => b.GetType()
+			.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+			.Where(x => x.Name == message && x.GetParameters().Length <= 1).OrderByDescending(x => x.GetParameters().Length).FirstOrDefault();
 		ParameterInfo[] ps = m?.GetParameters() ?? new ParameterInfo[0];
 		go.SendMessage(message, ps.Length == 1 && arg != null ? Convert(arg, ps[0].ParameterType) : null);
 	}

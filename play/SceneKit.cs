@@ -37,7 +37,7 @@ public static class SceneKit
 
 	public static Camera MainCamera(Vector3 pos, Vector3 euler)
 	{
-		GameObject go = Obj("Main Camera", null, pos, "MainCamera");
+		GameObject go = Obj("MainCamera", null, pos, "MainCamera");
 		go.transform.eulerAngles = euler;
 		Camera cam = go.AddComponent<Camera>();
 		cam.cullingMask = ~(1 << GuiLayer);

@@ -1,5 +1,9 @@
 using UnityEngine;
 
+/// <summary>
+/// The escape level's main camera: zooms smoothly to a scale plane and back for Pleyer_Menu, and
+/// switches between its two viewpoints.
+/// </summary>
 public class Camera_Move : MonoBehaviour
 {
 	public Pleyer_Menu Menu;// player menu script

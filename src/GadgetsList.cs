@@ -1,6 +1,10 @@
 using UnityEngine;
 using ValrarioUnityMobilePackage;
 
+/// <summary>
+/// The gadgets, levers, code lock and titanium keypad of an escape level, moved for Pleyer_Menu:
+/// gadgets wait 100 units above their place, used menu items go 1000 up.
+/// </summary>
 public class GadgetsList : MonoBehaviour
 {
 	[SerializeField]

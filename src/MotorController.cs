@@ -17,7 +17,7 @@ public class MotorController : MonoBehaviour {
 	/// <summary>
 	/// Heading change in degrees per second for each degree of steering angle.
 	/// </summary>
-	public float turnSpeed = 2;
+	public float turnSpeed = 3;
 
 	[HideInInspector]
 	public float speed;

@@ -23,7 +23,6 @@ public static class EscapeScene
 
 		// Room.
 		Camera main = SceneKit.MainCamera(new Vector3(0, 1.6f, -4), Vector3.zero);
-		main.name = "MainCamera";
 		SceneKit.Box("NorthWall", null, new Vector3(0, 2, 5.2f), new Vector3(20, 8, 0.2f));
 		SceneKit.Box("EastWall", null, new Vector3(5.2f, 2, 0), new Vector3(0.2f, 8, 20));
 		SceneKit.Box("Table", null, new Vector3(-3, 0.45f, 4.5f), new Vector3(1.5f, 0.9f, 1));

@@ -87,7 +87,9 @@ public static class RaceScene
 		Transform spine = SceneKit.Obj("Spine", bonesRoot.transform, rider.transform.position + new Vector3(0, 0.4f, 0)).transform;
 		Transform head = SceneKit.Obj("Head", spine, rider.transform.position + new Vector3(0, 0.8f, 0.1f)).transform;
 		GameObject mesh = SceneKit.Obj("RiderMesh", rider.transform, rider.transform.position, null, layer);
-		mesh.AddComponent<SkinnedMeshRenderer>().bones = new Transform[] { bonesRoot.transform, spine, head };
+		SkinnedMeshRenderer skin = mesh.AddComponent<SkinnedMeshRenderer>();
+		skin.bones = new Transform[] { bonesRoot.transform, spine, head };
+		skin.sharedMaterial = Resources.Load("materials/playerTex") as Material;
 		PlayerControl player = rider.AddComponent<PlayerControl>();
 		player.bonesRoot = bonesRoot.transform;
 		player.playerMesh = mesh.transform;

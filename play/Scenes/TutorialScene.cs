@@ -6,7 +6,7 @@ using ValrarioUnityMobilePackage;
 /// right, and the code lock ("Code") that comes down beside the door once the card is used. Each
 /// scale plane stands where the zoomed camera stands, facing what it shows, so that from the
 /// first view it covers that place and from the zoom it is behind the camera. The GUI (layer GUI,
-/// round (5000,0,0)) holds the inventory bar, the buttons, the pause menu and the code plane,
+/// around (5000,0,0)) holds the inventory bar, the buttons, the pause menu and the code plane,
 /// which waits 1000 above its place.
 /// </summary>
 public static class TutorialScene
