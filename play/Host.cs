@@ -21,7 +21,19 @@ public static class Host
 		Application.RegisterScene("Tutorial", TutorialScene.Build);
 	}
 
+	static string scene = "";
+
 	public static void Execute(string line)
+	{
+		Command(line);
+		if (Application.loadedLevelName != scene)
+		{
+			scene = Application.loadedLevelName;
+			Console.WriteLine("Scene " + scene + " loaded.");
+		}
+	}
+
+	static void Command(string line)
 	{
 		string[] words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
 		if (words.Length == 0) return;

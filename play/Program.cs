@@ -15,8 +15,7 @@ public static class Program
 			return 2;
 		}
 		Host.RegisterScenes();
-		Application.LoadLevel(args[0]);
-		Engine.Frame();
+		Host.Execute("load " + args[0]);
 		string line;
 		while ((line = Console.ReadLine()) != null)
 		{

@@ -274,7 +274,7 @@ public static class PrisonScene
 
 	static Material Letter(string name)
 	{
-		return (Material)Resources.Load("prison/" + name);
+		return new Material(Shader.Find("Diffuse")) { name = name };
 	}
 
 	/// <summary>A GUI button at (x, y, z) from the GUI camera.</summary>

@@ -57,7 +57,7 @@ public static class RaceScene
 		}
 
 		GameObject arrow = SceneKit.Obj("Arrow", null, new Vector3(-10, 2, 110));
-		arrow.AddComponent<MeshRenderer>().sharedMaterial = Resources.Load("materials/arrow") as Material;
+		arrow.AddComponent<MeshRenderer>().sharedMaterial = new Material(Shader.Find("Diffuse"));
 		arrow.AddComponent<ArrowUVOffset>();
 
 		// The minimap at a tenth of the world's size: world (x, z) shows at (1000 + x/10, 1000 + z/10).

@@ -56,7 +56,6 @@ namespace UnityEngine
 			return Engine.Clone(original, position, rotation);
 		}
 
-		public static T Instantiate<T>(T original) where T : Object { return (T)Engine.Clone(original, null, null); }
 
 		public static T FindObjectOfType<T>() where T : Object
 		{
@@ -115,7 +114,6 @@ namespace UnityEngine
 			if (value && activeInHierarchy) Engine.AwakeHierarchy(this);
 		}
 
-		public bool CompareTag(string t) { return tag == t; }
 
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
@@ -124,14 +122,12 @@ namespace UnityEngine
 			Component c = (Component)Activator.CreateInstance(type, true);
 			c.gameObject = this;
 			components.Add(c);
-			c.EngineAdded();
 			if (!Engine.building && !isAsset && activeInHierarchy) Engine.AwakeComponent(c);
 			return c;
 		}
 
 		public T GetComponent<T>() { return components.OfType<T>().FirstOrDefault(); }
 
-		public Component GetComponent(Type type) { return components.FirstOrDefault(type.IsInstanceOfType); }
 
 		public T[] GetComponents<T>() { return components.OfType<T>().ToArray(); }
 
@@ -179,10 +175,6 @@ namespace UnityEngine
 			return Engine.Objects.FirstOrDefault(go => go.name == name && go.activeInHierarchy);
 		}
 
-		public static GameObject FindWithTag(string tag)
-		{
-			return Engine.Objects.FirstOrDefault(go => go.tag == tag && go.activeInHierarchy);
-		}
 	}
 
 	public class Component : Object
@@ -199,18 +191,15 @@ namespace UnityEngine
 		public Collider collider { get { return gameObject.collider; } }
 
 		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
 		public T[] GetComponents<T>() { return gameObject.GetComponents<T>(); }
 		public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>() { return gameObject.GetComponentsInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { return gameObject.GetComponentsInChildren<T>(includeInactive); }
-		public bool CompareTag(string t) { return gameObject.tag == t; }
 		public void SendMessage(string methodName) { gameObject.SendMessage(methodName); }
 		public void SendMessage(string methodName, object value) { gameObject.SendMessage(methodName, value); }
 
 		internal bool awoken;
 
-		internal virtual void EngineAdded() { }
 
 		/// <summary>Called each frame in the physics step, for components of active objects.</summary>
 		protected internal virtual void EngineFixedStep(float dt) { }
@@ -262,7 +251,6 @@ namespace UnityEngine
 			return c;
 		}
 
-		public void StopAllCoroutines() { Engine.coroutines.RemoveAll(c => c.owner == (object)this); }
 
 		public static void print(object message) { Debug.Log(message); }
 	}
@@ -358,8 +346,6 @@ namespace UnityEngine
 			return new Vector3(Div(local.x, s.x), Div(local.y, s.y), Div(local.z, s.z));
 		}
 
-		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-		public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
 
 		public void LookAt(Transform target) { LookAt(target.position); }
 
@@ -369,9 +355,6 @@ namespace UnityEngine
 			if (dir.sqrMagnitude > 0) rotation = Quaternion.LookRotation(dir, Vector3.up);
 		}
 
-		public void Rotate(Vector3 eulers) { localRotation = localRotation * Quaternion.Euler(eulers); }
-		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
-		public void Translate(Vector3 translation) { position += rotation * translation; }
 
 		internal void Detach()
 		{
@@ -490,7 +473,6 @@ namespace UnityEngine
 			RunInvokes();
 			foreach (Coroutine c in coroutines.ToArray())
 				if (c.owner.destroyed || !c.owner.gameObject.activeInHierarchy || !StepCoroutine(c)) coroutines.Remove(c);
-			foreach (MonoBehaviour mb in Running()) if (!mb.destroyed) Call(mb, "LateUpdate");
 			foreach (Component c in Live<Component>()) Run(() => c.EngineFrameStep(FrameTime));
 			foreach (MonoBehaviour mb in Running()) if (!mb.destroyed) Call(mb, "OnGUI");
 			RunDestroys();
@@ -712,7 +694,6 @@ namespace UnityEngine
 	{
 		public static bool isDebugBuild { get { return false; } }
 		public static void Log(object message) { Console.WriteLine(message); }
-		public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
 		public static void LogError(object message) { Console.WriteLine("Error: " + message); }
 		public static void LogException(Exception e) { Console.WriteLine("Exception: " + e); }
 	}
@@ -732,8 +713,6 @@ namespace UnityEngine
 
 		public static int loadedLevel { get; private set; } = -1;
 		public static string loadedLevelName { get; private set; } = "";
-		public static bool isLoadingLevel { get { return pendingLoad >= 0; } }
-		public static int levelCount { get { return scenes.Count; } }
 
 		/// <summary>Stand-in only: true once the game has asked to quit.</summary>
 		public static bool quitRequested { get; private set; }
@@ -851,7 +830,6 @@ namespace UnityEngine
 		}
 
 		public static void SetInt(string key, int value) { Set(key, "i" + value); }
-		public static void SetFloat(string key, float value) { Set(key, "f" + value.ToString("R", System.Globalization.CultureInfo.InvariantCulture)); }
 		public static void SetString(string key, string value) { Set(key, "s" + value); }
 
 		public static int GetInt(string key) { return GetInt(key, 0); }
@@ -860,11 +838,6 @@ namespace UnityEngine
 			return Values.TryGetValue(key, out string v) && v[0] == 'i' ? int.Parse(v.Substring(1)) : defaultValue;
 		}
 
-		public static float GetFloat(string key) { return GetFloat(key, 0); }
-		public static float GetFloat(string key, float defaultValue)
-		{
-			return Values.TryGetValue(key, out string v) && v[0] == 'f' ? float.Parse(v.Substring(1), System.Globalization.CultureInfo.InvariantCulture) : defaultValue;
-		}
 
 		public static string GetString(string key) { return GetString(key, ""); }
 		public static string GetString(string key, string defaultValue)

@@ -230,11 +230,6 @@ namespace UnityEngine
 			foreach (AnimationState s in states) StopState(s);
 		}
 
-		public void Stop(string name)
-		{
-			AnimationState s = this[name];
-			if (s != null) StopState(s);
-		}
 
 		protected internal override void EngineFrameStep(float dt)
 		{
