@@ -1,15 +1,10 @@
-// Stand-in for the Unity engine (UnityEngine): audio sources, clips, the listener's volume and
-// particle systems. Not Unity's code; written for this project's scripts. Nothing is heard or
-// drawn: a source or particle system plays from Play until Stop.
+// Stand-in for the Unity engine (UnityEngine): audio sources, the listener's volume and particle
+// systems. Not Unity's code; written for this project's scripts. Nothing is heard or drawn: a
+// source plays from Play until Stop, a particle system from Play on.
 namespace UnityEngine
 {
-	public class AudioClip : Object
-	{
-	}
-
 	public class AudioSource : Behaviour
 	{
-		public AudioClip clip;
 		bool playing;
 
 		public bool isPlaying { get { return playing; } }
@@ -31,7 +26,5 @@ namespace UnityEngine
 		public bool isPlaying { get { return playing; } }
 
 		public void Play() { playing = true; }
-
-		public void Stop() { playing = false; }
 	}
 }

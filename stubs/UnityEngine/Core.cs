@@ -474,6 +474,7 @@ namespace UnityEngine
 			foreach (Coroutine c in coroutines.ToArray())
 				if (c.owner.destroyed || !c.owner.gameObject.activeInHierarchy || !StepCoroutine(c)) coroutines.Remove(c);
 			foreach (Component c in Live<Component>()) Run(() => c.EngineFrameStep(FrameTime));
+			GUI.BeginFrame();
 			foreach (MonoBehaviour mb in Running()) if (!mb.destroyed) Call(mb, "OnGUI");
 			RunDestroys();
 			Application.ApplyPendingLoad();
@@ -579,6 +580,7 @@ namespace UnityEngine
 			Time.Reset();
 			Application.Reset();
 			Input.acceleration = Vector3.zero;
+			GUI.Reset();
 		}
 
 		internal static Object Clone(Object original, Vector3? position, Quaternion? rotation)

@@ -12,15 +12,13 @@ namespace UnityEngine
 
 		public Ray(Vector3 origin, Vector3 direction) { _origin = origin; _direction = direction.normalized; }
 
-		public Vector3 origin { get { return _origin; } set { _origin = value; } }
-		public Vector3 direction { get { return _direction; } set { _direction = value.normalized; } }
+		public Vector3 origin { get { return _origin; } }
+		public Vector3 direction { get { return _direction; } }
 	}
 
 	public struct RaycastHit
 	{
 		public Vector3 point { get; set; }
-		public Vector3 normal { get; set; }
-		public float distance { get; set; }
 		public Collider collider { get; set; }
 		public Transform transform { get { return collider != null ? collider.transform : null; } }
 	}
@@ -59,13 +57,10 @@ namespace UnityEngine
 			}
 			return -1;
 		}
-
-
 	}
 
 	public class Collider : Component
 	{
-		public bool enabled = true;
 	}
 
 	public class BoxCollider : Collider
@@ -74,9 +69,8 @@ namespace UnityEngine
 		public Vector3 size = Vector3.one;
 
 		/// <summary>Distance along the ray where it enters this box, or -1 (also when it starts inside).</summary>
-		internal float Intersect(Vector3 origin, Vector3 dir, out Vector3 normal)
+		internal float Intersect(Vector3 origin, Vector3 dir)
 		{
-			normal = Vector3.zero;
 			Transform t = transform;
 			Quaternion inv = Quaternion.Inverse(t.rotation);
 			Vector3 scale = t.lossyScale;
@@ -87,7 +81,6 @@ namespace UnityEngine
 			Vector3 d = inv * dir;
 			float[] oo = { o.x, o.y, o.z }, dd = { d.x, d.y, d.z }, hh = { Math.Abs(half.x), Math.Abs(half.y), Math.Abs(half.z) };
 			float enter = float.NegativeInfinity, exit = float.PositiveInfinity;
-			int axis = -1;
 			for (int i = 0; i < 3; i++)
 			{
 				if (Math.Abs(dd[i]) < 1e-9f)
@@ -97,17 +90,11 @@ namespace UnityEngine
 				}
 				float t1 = (-hh[i] - oo[i]) / dd[i], t2 = (hh[i] - oo[i]) / dd[i];
 				if (t1 > t2) { float s = t1; t1 = t2; t2 = s; }
-				if (t1 > enter) { enter = t1; axis = i; }
+				if (t1 > enter) enter = t1;
 				if (t2 < exit) exit = t2;
 				if (enter > exit) return -1;
 			}
-			if (axis < 0 || enter < 0) return -1;
-			Vector3 n = Vector3.zero;
-			if (axis == 0) n.x = -Math.Sign(dd[0]);
-			else if (axis == 1) n.y = -Math.Sign(dd[1]);
-			else n.z = -Math.Sign(dd[2]);
-			normal = t.rotation * n;
-			return enter;
+			return enter < 0 ? -1 : enter;
 		}
 	}
 
@@ -116,32 +103,18 @@ namespace UnityEngine
 		public const int IgnoreRaycastLayer = 1 << 2;
 		public const int DefaultRaycastLayers = ~IgnoreRaycastLayer;
 
-		public static bool Raycast(Vector3 origin, Vector3 direction)
-		{ RaycastHit h; return Cast(origin, direction, out h, Mathf.Infinity, DefaultRaycastLayers); }
 		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance)
 		{ RaycastHit h; return Cast(origin, direction, out h, maxDistance, DefaultRaycastLayers); }
 		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance, int layerMask)
 		{ RaycastHit h; return Cast(origin, direction, out h, maxDistance, layerMask); }
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo)
-		{ return Cast(origin, direction, out hitInfo, Mathf.Infinity, DefaultRaycastLayers); }
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance)
-		{ return Cast(origin, direction, out hitInfo, maxDistance, DefaultRaycastLayers); }
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask)
 		{ return Cast(origin, direction, out hitInfo, maxDistance, layerMask); }
-		public static bool Raycast(Ray ray)
-		{ RaycastHit h; return Cast(ray.origin, ray.direction, out h, Mathf.Infinity, DefaultRaycastLayers); }
-		public static bool Raycast(Ray ray, float maxDistance)
-		{ RaycastHit h; return Cast(ray.origin, ray.direction, out h, maxDistance, DefaultRaycastLayers); }
-		public static bool Raycast(Ray ray, float maxDistance, int layerMask)
-		{ RaycastHit h; return Cast(ray.origin, ray.direction, out h, maxDistance, layerMask); }
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo)
-		{ return Cast(ray.origin, ray.direction, out hitInfo, Mathf.Infinity, DefaultRaycastLayers); }
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
 		{ return Cast(ray.origin, ray.direction, out hitInfo, maxDistance, DefaultRaycastLayers); }
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask)
 		{ return Cast(ray.origin, ray.direction, out hitInfo, maxDistance, layerMask); }
 
-		/// <summary>The nearest enabled box collider of an active object on a layer in the mask.</summary>
+		/// <summary>The nearest box collider of an active object on a layer in the mask.</summary>
 		static bool Cast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask)
 		{
 			hitInfo = new RaycastHit();
@@ -154,15 +127,11 @@ namespace UnityEngine
 				if (!go.activeInHierarchy || (layerMask & (1 << go.layer)) == 0) continue;
 				foreach (BoxCollider box in go.GetComponents<BoxCollider>())
 				{
-					if (!box.enabled) continue;
-					Vector3 normal;
-					float d = box.Intersect(origin, dir, out normal);
+					float d = box.Intersect(origin, dir);
 					if (d < 0 || d > best) continue;
 					best = d;
 					found = true;
-					hitInfo.distance = d;
 					hitInfo.point = origin + dir * d;
-					hitInfo.normal = normal;
 					hitInfo.collider = box;
 				}
 			}
@@ -170,35 +139,20 @@ namespace UnityEngine
 		}
 	}
 
-	public enum ForceMode { Force = 0, Impulse = 1, VelocityChange = 2, Acceleration = 5 }
-
 	/// <summary>Moves its transform by velocity (and turns it by angularVelocity, rad/s) each fixed step.</summary>
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity;
 		public Vector3 angularVelocity;
 		public float mass = 1;
-		public bool isKinematic;
 
 		public Vector3 position { get { return transform.position; } set { transform.position = value; } }
-		public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
 
-		public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
-		public void AddForce(Vector3 force, ForceMode mode)
-		{
-			switch (mode)
-			{
-				case ForceMode.Force: velocity += force / mass * Time.fixedDeltaTime; break;
-				case ForceMode.Acceleration: velocity += force * Time.fixedDeltaTime; break;
-				case ForceMode.Impulse: velocity += force / mass; break;
-				case ForceMode.VelocityChange: velocity += force; break;
-			}
-		}
-
+		/// <summary>A force over one fixed step: velocity += force / mass * fixedDeltaTime.</summary>
+		public void AddForce(Vector3 force) { velocity += force / mass * Time.fixedDeltaTime; }
 
 		protected internal override void EngineFixedStep(float dt)
 		{
-			if (isKinematic) return;
 			transform.position += velocity * dt;
 			float w = angularVelocity.magnitude;
 			if (w > 0) transform.rotation = Quaternion.AngleAxis(w * dt * Mathf.Rad2Deg, angularVelocity) * transform.rotation;
