@@ -65,8 +65,6 @@ namespace UnityEngine
 		}
 	}
 
-	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-
 	public sealed class GameObject : Object
 	{
 		internal readonly List<Component> components = new List<Component>();
@@ -152,11 +150,9 @@ namespace UnityEngine
 		public Camera camera { get { return GetComponent<Camera>(); } }
 		public Collider collider { get { return GetComponent<Collider>(); } }
 
-		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
+		public void SendMessage(string methodName) { SendMessage(methodName, null); }
 
-		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-
-		public void SendMessage(string methodName, object value, SendMessageOptions options)
+		public void SendMessage(string methodName, object value)
 		{
 			bool received = false;
 			foreach (MonoBehaviour mb in components.OfType<MonoBehaviour>().ToArray())
@@ -166,7 +162,7 @@ namespace UnityEngine
 				received = true;
 				m.Invoke(mb, m.GetParameters().Length == 0 ? null : new[] { value });
 			}
-			if (!received && options == SendMessageOptions.RequireReceiver)
+			if (!received)
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}
 
@@ -716,9 +712,6 @@ namespace UnityEngine
 		public static int loadedLevel { get; private set; } = -1;
 		public static string loadedLevelName { get; private set; } = "";
 
-		/// <summary>Stand-in only: true once the game has asked to quit.</summary>
-		public static bool quitRequested { get; private set; }
-
 		/// <summary>Stand-in only: the host adds each scene's builder, in build order.</summary>
 		public static void RegisterScene(string name, Action build)
 		{
@@ -756,7 +749,6 @@ namespace UnityEngine
 		public static void Quit()
 		{
 			Debug.Log("Application.Quit");
-			quitRequested = true;
 		}
 
 		internal static void ApplyPendingLoad()
@@ -788,7 +780,6 @@ namespace UnityEngine
 			asyncLoads.Clear();
 			loadedLevel = -1;
 			loadedLevelName = "";
-			quitRequested = false;
 		}
 	}
 
