@@ -114,6 +114,11 @@ public static class Host
 
 	static void Send(string objectName, string message, string arg)
 	{
+		if (message == "onPurcaseSuccess")
+		{
+			Console.WriteLine("Purchases come only from the billing service, which is not here: nothing is credited.");
+			return;
+		}
 		GameObject go = Named(objectName);
 		if (go == null) return;
 		MethodInfo m = go.GetComponents<MonoBehaviour>().SelectMany(b => b.GetType()

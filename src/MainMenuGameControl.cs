@@ -243,6 +243,9 @@ public class MainMenuGameControl : MonoBehaviour {
 
 		if (!Platform.hasWaitFakeLoadingOver) {
 			Invoke ("disableFakeloading", Platform.lanuchWaitTime);
+		} else {
+			// A later entry, such as the return from a race: init restores the saved page.
+			Invoke("init", 0.5f);
 		}
 
 		if (GameData.isFirstPlay) {

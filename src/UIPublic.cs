@@ -14,6 +14,10 @@ public class UIPublic : MonoBehaviour {
 		instance = this;
 	}
 
+	void Start () {
+		refreshMoneyAndGold();
+	}
+
 	void OnDestroy () {
 		instance = null;
 	}

@@ -58,6 +58,8 @@ public class MenuTests
 		Assert.True(Playing(0));
 		Assert.True(Active("CreateName"));
 		Assert.False(Active("DailyBonus"));
+		Assert.Equal(GameData.currentMoney.ToString(), GameObject.Find("MoneyLabel").GetComponent<UILabel>().text);
+		Assert.Equal(GameData.currentGold.ToString(), GameObject.Find("GoldLabel").GetComponent<UILabel>().text);
 	}
 
 	[Theory]
@@ -113,6 +115,21 @@ public class MenuTests
 			hide();
 			Assert.False(Active(name));
 		}
+	}
+
+	[Fact]
+	public void ComingBackFromARaceRestoresTheSavedPageAndPlaysTheMenuMusic()
+	{
+		StartMenu();
+		TestHost.Run("frames 60", "send MainMenuGameControl setState QuickStart");
+		GameState previous = GlobalData.previousState;
+		TestHost.Run("call Loading.loadLevel Race", "frames 100", "call Loading.loadLevel MainMenu", "frames 100");
+
+		Assert.Equal("MainMenu", Application.loadedLevelName);
+		Assert.True(Active("SelectTrack"));
+		Assert.False(Active("HomePage"));
+		Assert.True(Playing((int)AudioType.Menu));
+		Assert.Equal(previous, GlobalData.previousState);
 	}
 
 	[Fact]
@@ -238,18 +255,23 @@ public class MenuTests
 		Assert.False(Platform.callBilling(Platform.GOODS_COUNT));
 		Assert.Equal((10000, 0), (GameData.currentMoney, GameData.currentGold));
 
-		TestHost.Run("send Platform onPurcaseSuccess product_1");
+		TestHost.Run("send Platform onPurcaseSuccess product_3");
+		Assert.Equal(0, GameData.currentGold);
+		Assert.Equal(0, PlayerPrefs.GetInt("gold"));
+
+		Platform billing = GameObject.Find("Platform").GetComponent<Platform>();
+		billing.onPurcaseSuccess("product_1");
 		Assert.Equal(50, PlayerPrefs.GetInt("gold"));
 		Assert.Equal("50", GameObject.Find("GoldLabel").GetComponent<UILabel>().text);
 		Assert.True(Playing((int)AudioType.Coin));
-		TestHost.Run("send Platform onPurcaseSuccess product_7");
+		billing.onPurcaseSuccess("product_7");
 		Assert.Equal(15000, PlayerPrefs.GetInt("money"));
 		Assert.Equal("15000", GameObject.Find("MoneyLabel").GetComponent<UILabel>().text);
-		TestHost.Run("send Platform onPurcaseSuccess unknown_product");
+		billing.onPurcaseSuccess("unknown_product");
 		Assert.Equal((15000, 50), (GameData.currentMoney, GameData.currentGold));
 
 		MainMenuGameControl.instance.showSale();
-		TestHost.Run("send Platform onPurcaseSuccess product_13");
+		billing.onPurcaseSuccess("product_13");
 		Assert.Equal(41000, PlayerPrefs.GetInt("money"));
 		Assert.True(GameData.hasBuySale);
 		Assert.Equal(1, PlayerPrefs.GetInt("hasbuysale"));
