@@ -34,7 +34,16 @@ public class UIControlInMainMenu : MonoBehaviour {
 		instance = null;
 	}
 
+	/// <summary>
+	/// A page change also closes the pop-ups whose flags setState has cleared.
+	/// </summary>
 	void showPage (GameObject page) {
+		if (!isShowPopWindow) {
+			hidePopWindow();
+		}
+		achievement.SetActiveRecursively(isShowAchievement);
+		gold.SetActiveRecursively(isShowGold);
+		money.SetActiveRecursively(isShowMoney);
 		homePage.SetActiveRecursively(page == homePage);
 		secondary.SetActiveRecursively(page == secondary);
 		selectTrack.SetActiveRecursively(page == selectTrack);
@@ -85,8 +94,32 @@ public class UIControlInMainMenu : MonoBehaviour {
 		popWindow.SetActiveRecursively(true);
 	}
 
+	/// <summary>
+	/// After a video reward, the bar shows the new figures and the controls videoReward turned off
+	/// are on again.
+	/// </summary>
 	public void hidePopWindow () {
 		popWindow.SetActiveRecursively(false);
+		if (isShowVideoReward) {
+			isShowVideoReward = false;
+			UIPublic.instance.refreshMoneyAndGold();
+			enable(UIPublic.instance.buttons);
+			if (UIMoney.instance != null) {
+				enable(UIMoney.instance.buttons);
+			}
+			if (UIGold.instance != null) {
+				enable(UIGold.instance.buttons);
+			}
+			if (UISelectMoto.instance != null) {
+				enable(UISelectMoto.instance.buttons);
+			}
+		}
+	}
+
+	static void enable (UIButton[] buttons) {
+		for (int i = 0; i < buttons.Length; i++) {
+			buttons[i].isEnabled = true;
+		}
 	}
 
 	public void showSale () {

@@ -3,13 +3,14 @@ using UnityEngine;
 public class UIGold : MonoBehaviour {
 	public UIButton[] buttons;
 
+	/// <summary>Set only while the panel is shown: Platform.videoReward pays by it.</summary>
 	public static UIGold instance;
 
-	void Awake () {
+	void OnEnable () {
 		instance = this;
 	}
 
-	void OnDestroy () {
+	void OnDisable () {
 		instance = null;
 	}
 

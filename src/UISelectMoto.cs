@@ -7,13 +7,14 @@ public class UISelectMoto : MonoBehaviour {
 	/// </summary>
 	public UIButton[] buttons;
 
+	/// <summary>Set only while the panel is shown: Platform.videoReward pays by it.</summary>
 	public static UISelectMoto instance;
 
-	void Awake () {
+	void OnEnable () {
 		instance = this;
 	}
 
-	void OnDestroy () {
+	void OnDisable () {
 		instance = null;
 	}
 

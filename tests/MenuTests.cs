@@ -90,6 +90,7 @@ public class MenuTests
 		Assert.False(Active("HomePage"));
 		Assert.Equal(GameState.HomePage, GlobalData.previousState);
 		Assert.False(ui.isShowGold || ui.isShowMoney);
+		Assert.False(Active("Gold") || Active("Money"));
 
 		menu.setState(GameState.QuickStart, false);
 		Assert.True(Active("SelectTrack"));
@@ -105,6 +106,8 @@ public class MenuTests
 		Assert.True(Active("PopWindow") && ui.isShowPopWindow);
 		menu.hidePopWindow();
 		Assert.False(Active("PopWindow") || ui.isShowPopWindow);
+		menu.setState(GameState.HomePage);
+		Assert.False(Active("Achievement"));
 		foreach (var (name, show, hide) in new (string, Action, Action)[] {
 			("DailyBonus", menu.showDailyBonus, menu.hideDailyBonus),
 			("Sale", menu.showSale, menu.hideSale),
@@ -290,6 +293,17 @@ public class MenuTests
 		Assert.All(UIPublic.instance.buttons, b => Assert.False(b.isEnabled));
 		Assert.True(Active("PopWindow"));
 		Assert.True(UIControlInMainMenu.instance.isShowVideoReward);
+
+		TestHost.Run("send MainMenuGameControl hidePopWindow");
+		Assert.Equal("10100", GameObject.Find("MoneyLabel").GetComponent<UILabel>().text);
+		Assert.All(UIMoney.instance.buttons, b => Assert.True(b.isEnabled));
+		Assert.All(UIPublic.instance.buttons, b => Assert.True(b.isEnabled));
+		Assert.False(UIControlInMainMenu.instance.isShowVideoReward);
+
+		MainMenuGameControl.instance.setState(GameState.CareerUI);
+		MainMenuGameControl.instance.showGold();
+		TestHost.Run("send Platform videoReward");
+		Assert.Equal((10100, 1), (GameData.currentMoney, GameData.currentGold));
 	}
 
 	[Fact]

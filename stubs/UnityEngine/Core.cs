@@ -103,13 +103,15 @@ namespace UnityEngine
 		{
 			if (activeSelfValue == value) return;
 			activeSelfValue = value;
-			if (value && activeInHierarchy) Engine.AwakeHierarchy(this);
+			if (!value) Engine.DisableHierarchy(this);
+			else if (activeInHierarchy) Engine.AwakeHierarchy(this);
 		}
 
 		public void SetActiveRecursively(bool value)
 		{
 			foreach (Transform t in transform.SelfAndDescendants()) t.gameObject.activeSelfValue = value;
-			if (value && activeInHierarchy) Engine.AwakeHierarchy(this);
+			if (!value) Engine.DisableHierarchy(this);
+			else if (activeInHierarchy) Engine.AwakeHierarchy(this);
 		}
 
 
@@ -221,6 +223,8 @@ namespace UnityEngine
 	public class MonoBehaviour : Behaviour
 	{
 		internal bool started;
+		/// <summary>OnEnable was sent and OnDisable not yet.</summary>
+		internal bool onEnableSent;
 
 		public void Invoke(string methodName, float time)
 		{
@@ -290,6 +294,7 @@ namespace UnityEngine
 				Vector3 ps = newParent == null ? Vector3.one : newParent.lossyScale;
 				localScale = new Vector3(Div(scale.x, ps.x), Div(scale.y, ps.y), Div(scale.z, ps.z));
 			}
+			Engine.DisableHierarchy(gameObject);
 			if (newParent != null && gameObject.activeInHierarchy && !Engine.building) Engine.AwakeHierarchy(gameObject);
 		}
 
@@ -426,11 +431,28 @@ namespace UnityEngine
 			catch (Exception e) { Debug.LogException(e); }
 		}
 
+		/// <summary>Awake once, then OnEnable each time the component goes live on an active object.</summary>
 		internal static void AwakeComponent(Component c)
 		{
-			if (c.awoken || c.destroyed) return;
-			c.awoken = true;
-			if (c is MonoBehaviour mb) Call(mb, "Awake");
+			if (c.destroyed) return;
+			MonoBehaviour mb = c as MonoBehaviour;
+			if (!c.awoken) { c.awoken = true; if (mb != null) Call(mb, "Awake"); }
+			if (mb != null && mb.enabled && !mb.onEnableSent && !mb.destroyed && mb.gameObject.activeInHierarchy) { mb.onEnableSent = true; Call(mb, "OnEnable"); }
+		}
+
+		/// <summary>OnDisable for the live components of the objects under go that are no longer active.</summary>
+		internal static void DisableHierarchy(GameObject go)
+		{
+			foreach (Transform t in go.transform.SelfAndDescendants())
+				if (!t.gameObject.activeInHierarchy)
+					foreach (MonoBehaviour mb in t.gameObject.components.OfType<MonoBehaviour>().ToArray()) Disable(mb);
+		}
+
+		static void Disable(MonoBehaviour mb)
+		{
+			if (!mb.onEnableSent) return;
+			mb.onEnableSent = false;
+			Call(mb, "OnDisable");
 		}
 
 		internal static void AwakeHierarchy(GameObject go)
@@ -541,7 +563,7 @@ namespace UnityEngine
 		static void DestroyComponent(Component c)
 		{
 			if (c.destroyed) return;
-			if (c is MonoBehaviour mb && mb.awoken) Call(mb, "OnDestroy");
+			if (c is MonoBehaviour mb && mb.awoken) { Disable(mb); Call(mb, "OnDestroy"); }
 			c.destroyed = true;
 			invokes.RemoveAll(i => i.target == (object)c);
 			coroutines.RemoveAll(co => co.owner == (object)c);
