@@ -103,22 +103,25 @@ public class UIControlInMainMenu : MonoBehaviour {
 		if (isShowVideoReward) {
 			isShowVideoReward = false;
 			UIPublic.instance.refreshMoneyAndGold();
-			enable(UIPublic.instance.buttons);
+			setEnabled(UIPublic.instance.buttons, true);
 			if (UIMoney.instance != null) {
-				enable(UIMoney.instance.buttons);
+				setEnabled(UIMoney.instance.buttons, true);
 			}
 			if (UIGold.instance != null) {
-				enable(UIGold.instance.buttons);
+				setEnabled(UIGold.instance.buttons, true);
 			}
 			if (UISelectMoto.instance != null) {
-				enable(UISelectMoto.instance.buttons);
+				setEnabled(UISelectMoto.instance.buttons, true);
 			}
 		}
 	}
 
-	static void enable (UIButton[] buttons) {
+	/// <summary>
+	/// Turns a panel's buttons on or off: disableControl and the way back from a video reward.
+	/// </summary>
+	public static void setEnabled (UIButton[] buttons, bool isEnabled) {
 		for (int i = 0; i < buttons.Length; i++) {
-			buttons[i].isEnabled = true;
+			buttons[i].isEnabled = isEnabled;
 		}
 	}
 

@@ -15,8 +15,6 @@ public class UIMoney : MonoBehaviour {
 	}
 
 	public void disableControl () {
-		for (int i = 0; i < buttons.Length; i++) {
-			buttons[i].isEnabled = false;
-		}
+		UIControlInMainMenu.setEnabled(buttons, false);
 	}
 }

@@ -28,8 +28,6 @@ public class UIPublic : MonoBehaviour {
 	}
 
 	public void disableControl () {
-		for (int i = 0; i < buttons.Length; i++) {
-			buttons[i].isEnabled = false;
-		}
+		UIControlInMainMenu.setEnabled(buttons, false);
 	}
 }

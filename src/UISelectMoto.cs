@@ -19,8 +19,6 @@ public class UISelectMoto : MonoBehaviour {
 	}
 
 	public void disableControl () {
-		for (int i = 0; i < buttons.Length; i++) {
-			buttons[i].isEnabled = false;
-		}
+		UIControlInMainMenu.setEnabled(buttons, false);
 	}
 }
