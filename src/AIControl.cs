@@ -699,7 +699,8 @@ public class AIControl : MonoBehaviour
             renders[i].enabled = false;
         }
 
-        myRigidbody.position = tempPosInReset + Vector3.up;
+        // The transform is moved too, so the rays below start from the new spot.
+        myRigidbody.position = myTransform.position = tempPosInReset + Vector3.up;
 
         // Drops the bike onto roadLayer within 10 units below, 0.1 above the surface.
         if (Physics.Raycast(myTransform.position, -Vector3.up, out hit, 10, roadLayer))

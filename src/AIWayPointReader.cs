@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -26,7 +27,7 @@ public class AIWayPointReader : MonoBehaviour
             string[] speeds = lines[i + 1].Split(tempSpliter);
             if (speeds.Length >= 4)
             {
-                mSpeeds[i] = float.Parse(speeds[3]);
+                mSpeeds[i] = float.Parse(speeds[3], CultureInfo.InvariantCulture);
             }
         }
 
@@ -75,13 +76,13 @@ public class AIWayPointReader : MonoBehaviour
         for (int i = 0; i < pointCount; i++)
         {
             tempSpliter = new char[] { ',' };
-            // The line is split again for each field; float.Parse uses the current culture.
+            // The line is split again for each field; the file's decimal point is read in any culture.
             string CompentX = lines[i + 1].Split(tempSpliter)[0];
             tempSpliter = new char[] { ',' };
             string CompentY = lines[i + 1].Split(tempSpliter)[1];
             tempSpliter = new char[] { ',' };
             string CompentZ = lines[i + 1].Split(tempSpliter)[2];
-            wayPoints[i] = new Vector3(float.Parse(CompentX), float.Parse(CompentY), float.Parse(CompentZ));
+            wayPoints[i] = new Vector3(float.Parse(CompentX, CultureInfo.InvariantCulture), float.Parse(CompentY, CultureInfo.InvariantCulture), float.Parse(CompentZ, CultureInfo.InvariantCulture));
         }
         GameFuncShow.Instance.GameShowUpdate();
         return wayPoints;

@@ -59,7 +59,7 @@ public class AudioController : MonoBehaviour
     }
 
     /// <summary>
-    /// Last one to wake up becomes the instance; OnDestroy clears it.
+    /// Last one to wake up becomes the instance; OnDestroy clears it only while it is this one.
     /// </summary>
     void Awake()
     {
@@ -68,7 +68,8 @@ public class AudioController : MonoBehaviour
 
     void OnDestroy()
     {
-        instance = null;
+        if (instance == this)
+            instance = null;
     }
 
     public void stop(AudioType audioType)

@@ -62,9 +62,9 @@ public class MainMenuGameControl : MonoBehaviour {
 		int month = System.DateTime.Now.Month;
 		int day = System.DateTime.Now.Day;
 		GameFuncShow.Instance.GameShowUpdate();
-		// Digits are joined without padding, so 2024-1-15 gives 2024115; different dates can give
-		// the same number, and the result is only compared for equality.
-		return int.Parse(year.ToString() + month.ToString() + day.ToString());
+		// Month and day take two digits each, so 2024-1-15 gives 20240115; the result is only
+		// compared for equality.
+		return int.Parse(year.ToString() + month.ToString("00") + day.ToString("00"));
 	}
 	
 	public void globalInit () {

@@ -25,6 +25,7 @@ public class PlayAnimationWhenPause : MonoBehaviour
 		{
 			_instance = this;	
 		}
+		lastRealTime = Time.realtimeSinceStartup;
 		
 		GameFuncShow.Instance.FuncShowLogic();
 	}
@@ -157,6 +158,7 @@ public class PlayAnimationWhenPause : MonoBehaviour
 	
 	void OnDestroy()
 	{
-		_instance = null;
+		if(_instance == this)
+			_instance = null;
 	}
 }

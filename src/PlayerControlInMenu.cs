@@ -32,7 +32,7 @@ public class PlayerControlInMenu : MonoBehaviour
 		{
 			currentID = textureID;
 			
-			Texture texture = Resources.Load("playerTexture/player_05") as Texture;
+			Texture texture = Resources.Load("playerTexture/" + playerTextureName[textureID]) as Texture;
 			playerBody.renderer.material.SetTexture("_MainTex", texture);
 			
 			System.GC.Collect();

@@ -29,7 +29,7 @@ public class MenuTests
 	static int Today()
 	{
 		DateTime now = DateTime.Now;
-		return int.Parse(now.Year.ToString() + now.Month + now.Day);
+		return now.Year * 10000 + now.Month * 100 + now.Day;
 	}
 
 	[Fact]
@@ -41,6 +41,7 @@ public class MenuTests
 		Assert.Equal(3, AchievementData.achievementItems[0].num);
 		Assert.Equal(3, GlobalData.motoDefaultColorIndex[3]);
 		Assert.Equal(GlobalData.motoDefaultColorIndex[2], GlobalData.currentColorIndex);
+		Assert.Equal("player_03", PlayerControlInMenu.instance.playerBody.renderer.material.mainTexture.name);
 		Assert.False(GameData.hasGetDailyBonus);
 		Assert.Equal(0, PlayerPrefs.GetInt("rewardvideo", -1));
 		Assert.Equal(Today(), PlayerPrefs.GetInt("currentDate"));

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 using Xunit;
 
@@ -173,16 +174,30 @@ public class RaceTests
 	[Fact]
 	public void WayPointReaderReadsPointsSpeedsCountAndLength()
 	{
-		Assert.Equal(37, AIWayPointReader.getWayPointsCount("track0_m"));
-		Vector3[] points = AIWayPointReader.getWayPoints("track0_m");
-		Near(new Vector3(0, 0, -12), points[0]);
-		Near(new Vector3(4, 0, 10), AIWayPointReader.getWayPoints("track0_r")[1]);
-		float[] speeds = AIWayPointReader.getMaxSpeed("track0_m");
-		Assert.Equal(37, speeds.Length);
-		Assert.Equal(0, speeds[5]);
-		Assert.Equal(120, speeds[6]);
-		// Two 200 m straights and two half circles of radius 60, as chords: about 775 m.
-		Assert.InRange(AIWayPointReader.getRoadLength("track0_m"), 770, 780);
+		// The files' decimal points read the same on a device whose numbers take a decimal comma.
+		CultureInfo comma = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+		comma.NumberFormat.NumberDecimalSeparator = ",";
+		comma.NumberFormat.NumberGroupSeparator = ".";
+		CultureInfo before = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = comma;
+		try
+		{
+			Assert.Equal(37, AIWayPointReader.getWayPointsCount("track0_m"));
+			Vector3[] points = AIWayPointReader.getWayPoints("track0_m");
+			Near(new Vector3(0, 0, -12), points[0]);
+			Near(new Vector3(3.5f, 0, 119), points[6]);
+			Near(new Vector3(4, 0, 10), AIWayPointReader.getWayPoints("track0_r")[1]);
+			float[] speeds = AIWayPointReader.getMaxSpeed("track0_m");
+			Assert.Equal(37, speeds.Length);
+			Assert.Equal(0, speeds[5]);
+			Assert.Equal(120.5f, speeds[6]);
+			// Two 200 m straights and two half circles of radius 60, as chords: about 775 m.
+			Assert.InRange(AIWayPointReader.getRoadLength("track0_m"), 770, 780);
+		}
+		finally
+		{
+			CultureInfo.CurrentCulture = before;
+		}
 	}
 
 	[Fact]
