@@ -759,7 +759,7 @@ public class GadgetsList_Prison : MonoBehaviour
 				// degree, the door animation plays once on the next frame.
 				MCamera.rotation=Quaternion.Lerp(MCamera.rotation,EndCameraRotation,Time.deltaTime*3);
 				
-				if(Vector3.Angle(MCamera.rotation.eulerAngles,EndCameraRotation.eulerAngles)<1)
+				if(Quaternion.Angle(MCamera.rotation,EndCameraRotation)<1)
 				{
 					LevelEnding=false;
 					CameraMoving=true;

@@ -169,15 +169,14 @@ public class PMenuTutorial : MonoBehaviour {
 						TutorialArrow.gameObject.SetActive(false);
 						TutorialText.gameObject.SetActive(false);
 						CardReader.animation.Stop();
-					 	// On a hit the scale plane is toggled here and again below, so it ends up
-					 	// toggled twice on this path.
+					 	// On a hit the scale plane is toggled back here, once, as on a miss below.
 					 	GList.ScalePlaneOnOff(Gadget_Number+1);
 					}
 					else
 					{
 						GList.GetMenuGadget(Gadget_Number).position=Menu_Gadget_Start_Position;
-					}
 				     	GList.ScalePlaneOnOff(Gadget_Number+1);
+					}
 					
 					
 					}

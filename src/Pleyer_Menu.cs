@@ -572,8 +572,8 @@ public class Pleyer_Menu : MonoBehaviour {
 
 						
 						// AnimPlaying follows the previous gadget's animation, so a pickup waits
-						// until it finishes; if that gadget has no animation, the old value is
-						// kept.
+						// until it finishes.
+						AnimPlaying = false;
 						if(Gadget_Number > 0 && GList.Gadget[Gadget_Number - 1].HasAnimation)
 						{
 							if(GList.Gadget[Gadget_Number - 1].GadgetAnimation.isPlaying)

@@ -797,8 +797,8 @@ public class Pleyer_Menu_Prison : MonoBehaviour
                         
 
                         // If the previous gadget's animation is still playing, pickup is blocked
-                        // so that animation is not skipped. AnimPlaying keeps its last value when
-                        // the previous gadget has no animation.
+                        // so that animation is not skipped.
+                        AnimPlaying = false;
                         if (Gadget_Number > 0 && GList.Gadget[Gadget_Number - 1].HasAnimation)
                         {
                             if (GList.Gadget[Gadget_Number - 1].GadgetAnimation.isPlaying)

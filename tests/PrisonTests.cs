@@ -396,8 +396,8 @@ public class PrisonTests
 		int frames = 0;
 		while (!List.DoorAnimation.isPlaying && frames++ < 100) TestHost.Run("frames 1");
 		Assert.True(List.DoorAnimation.isPlaying);
-		// The turn stops once the Euler angles are within 1 degree as vectors, a few degrees short.
-		Assert.True(Quaternion.Angle(Quaternion.Euler(List.EndAngle), Cam.rotation) < 5);
+		// The door opens once the camera faces it, within 1 degree.
+		Assert.True(Quaternion.Angle(Quaternion.Euler(List.EndAngle), Cam.rotation) < 1);
 
 		TestHost.Run("frames 100");
 		Assert.False(PlayerPrefs.HasKey("Gadget_number"));

@@ -99,10 +99,10 @@ public class TutorialTests
 		Assert.False(Menu.TutorialArrow.gameObject.activeSelf);
 		Assert.False(Menu.TutorialText.gameObject.activeSelf);
 		Assert.False(Menu.CardReader.animation.isPlaying);
-		// The code lock, next in the list, comes down; the door's plane, toggled on the press
-		// and twice on the drop, ends off.
+		// The code lock, next in the list, comes down; the door's plane, hidden on the press,
+		// comes back on the drop.
 		Near(code - new Vector3(0, 100, 0), Find("Code").position);
-		Assert.False(Find("ScalePlaneDoor").gameObject.activeSelf);
+		Assert.True(Find("ScalePlaneDoor").gameObject.activeSelf);
 		Assert.False(Menu.MenuDragging);
 	}
 
